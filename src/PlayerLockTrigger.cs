@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Parents the entering object to a target and stops its movement.
+/// </summary>
+public class PlayerLockTrigger : Trigger
+{
+    public GameObject lockPlayerToObject;
+
+    public override void Activate(GameObject gameObject)
+    {
+        // Parenting makes the object follow whatever the target does afterwards.
+        gameObject.transform.parent = lockPlayerToObject.transform;
+        gameObject.GetComponent<CharacterController>().LockMovement();
+    }
+}
