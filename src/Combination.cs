@@ -8,7 +8,7 @@ public class Combination : TriggerMiniGame {
 
     /// <summary>
     /// Called by a dial after every turn. It returns early until all dials are correct, then locks
-    /// them.
+    /// them and finishes the puzzle.
     /// </summary>
     public override void HandleCompleted()
     {
@@ -21,5 +21,6 @@ public class Combination : TriggerMiniGame {
             dials[i].SetInteractive(false);
             dials[i].Unhighlight();
         }
+        base.HandleCompleted();
     }
 }

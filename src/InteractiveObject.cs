@@ -42,10 +42,18 @@ public class InteractiveObject : MonoBehaviour
 
     public virtual void Highlight()
     {
+        if (materialRenderer != null)
+        {
+            materialRenderer.material.SetColor("_EmissionColor", highlightColor);
+        }
     }
 
     public virtual void Unhighlight()
     {
+        if (materialRenderer != null)
+        {
+            materialRenderer.material.SetColor("_EmissionColor", originalColor);
+        }
     }
 
     public virtual void SetInteractive(bool interactive)

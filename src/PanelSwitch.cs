@@ -43,9 +43,7 @@ public class PanelSwitch : DoorMiniGame
                 newSocket.transform.localPosition = new Vector3(xPosition, yPosition, 0f);
                 newSocket.socketId = socketId;
                 newSocket.Init();
-                // panelMaterials is indexed by socketId, which runs to 24, while this only checks
-                // its length against the row, so the array needs a material per socket.
-                if (panelMaterials.Length > row && newSocket.HasPanel())
+                if (panelMaterials.Length > socketId && newSocket.HasPanel())
                 {
                     newSocket.GetPanel().SetMaterial(panelMaterials[socketId]);
                 }

@@ -63,6 +63,7 @@ public class PegagramSocket : InteractiveObject
             if (stepSocket != null)
             {
                 audioSource.Play();
+                pegToMove.GetSocket().peg = null;
                 SetPeg(pegToMove);
                 // Removed after landing so CheckComplete counts the board after the jump.
                 stepSocket.RemovePeg();

@@ -35,4 +35,149 @@ public class PuzzleTests
         Scene.Run(2f);
         Assert.Equal(160f, Rig.Swung(keypad.door), 1);
     }
+
+    [Fact]
+    public void PuzzleTakesTheViewLightsThePieceUnderTheCursorAndEscapeGivesItBack()
+    {
+        var rig = new Rig();
+        MiniGame game = rig.Puzzle<MiniGame>();
+        Material piece = Scene.With<Renderer>(rig.Piece<InteractiveObject>(game, 100)).material;
+        var red = new Color(1, 0, 0, 1);
+        piece.SetColor("_EmissionColor", red);
+        rig.Load();
+        rig.Use();
+        Assert.False(rig.body.gameObject.activeSelf);
+        Assert.True(game.objectCamera.gameObject.activeSelf);
+        Assert.True(game.uiMiniGame.cursor.gameObject.activeInHierarchy);
+        Assert.False(rig.crosshair.gameObject.activeSelf);
+        Assert.Equal(CursorLockMode.None, Cursor.lockState);
+        Assert.Equal(1f / 3, rig.tracks[0].volume, 5);
+        Scene.Hover(100);
+        Assert.Equal(new Color(0.3f, 0.3f, 0.3f, 1f), piece.GetColor("_EmissionColor"));
+        Scene.Hover(-100);
+        Assert.Equal(red, piece.GetColor("_EmissionColor"));
+        Scene.Key(KeyCode.Escape);
+        Assert.True(rig.body.gameObject.activeSelf);
+        Assert.False(game.objectCamera.gameObject.activeSelf);
+        Assert.False(game.uiMiniGame.gameObject.activeSelf);
+        Assert.True(rig.crosshair.gameObject.activeSelf);
+        Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
+        Assert.Equal(1f, rig.tracks[0].volume);
+    }
+
+    [Fact]
+    public void PanelSwapBuildsAShuffledGridSwapsTwoPanelsAndOpensTheDoorWhenAllAreHome()
+    {
+        var rig = new Rig();
+        PanelSwitch grid = rig.Puzzle<PanelSwitch>();
+        grid.door = rig.Door();
+        Transform prefabs = Scene.Prefabs();
+        grid.socketPrefab = rig.Add<PanelSwitchSocket>("Socket", prefabs);
+        grid.socketPrefab.panelPrefab = rig.Add<PanelSwitchPanel>("Panel", prefabs);
+        Scene.With<Renderer>(grid.socketPrefab.panelPrefab);
+        grid.panelMaterials = Enumerable.Range(0, 10).Select(i => new Material()).ToArray();
+        rig.Load();
+        rig.Use();
+        PanelSwitchSocket[] sockets = grid.GetComponentsInChildren<PanelSwitchSocket>();
+        PanelSwitchPanel[] panels = sockets.Select(s => s.GetPanel()).ToArray();
+        Assert.Equal(25, sockets.Length);
+        Assert.Contains(sockets, s => !s.ContainsCorrectPanel());
+        Assert.Same(grid.panelMaterials[9], panels.First(p => p.targetSocketId == 9).GetComponent<Renderer>().material);
+        panels[0].Interact();
+        panels[1].Interact();
+        Assert.Same(sockets[1], panels[0].GetSocket());
+        Assert.Same(sockets[0], panels[1].GetSocket());
+        for (int i = 0; i < sockets.Length; i++)
+        {
+            if (!sockets[i].ContainsCorrectPanel())
+            {
+                sockets[i].GetPanel().Interact();
+                panels.First(p => p.targetSocketId == i).Interact();
+            }
+        }
+        Assert.True(rig.body.gameObject.activeSelf);
+        Scene.Run(2.5f);
+        Assert.Equal(160f, Rig.Swung(grid.door), 1);
+    }
+
+    [Fact]
+    public void DialLockFinishesOnceEveryDialShowsItsNumber()
+    {
+        var rig = new Rig();
+        Combination dialLock = rig.Puzzle<Combination>();
+        dialLock.dials = new[] { (8, 0), (0, 2) }.Select((numbers, i) =>
+        {
+            CombinationDial dial = rig.Piece<CombinationDial>(dialLock, i * 100);
+            dial.currentNumber = numbers.Item1;
+            dial.targetNumber = numbers.Item2;
+            return dial;
+        }).ToArray();
+        dialLock.crystalBox = rig.Add<CrystalBox>("Crystal Box");
+        dialLock.crystalBox.door = rig.Add<CrystalBoxDoor>("Box Door", dialLock.crystalBox);
+        DrainingWater water = rig.Add<DrainingWater>("Water");
+        dialLock.triggerable = water;
+        rig.Load();
+        rig.Use();
+        Scene.Press(0);
+        Scene.Press(0);
+        Scene.Press(100);
+        Assert.Equal(0, dialLock.dials[0].currentNumber);
+        Scene.Run(0.5f);
+        Assert.False(rig.body.gameObject.activeSelf);
+        Assert.Equal(0f, water.transform.position.y);
+        Assert.Equal(0f, dialLock.crystalBox.door.transform.position.y);
+        Scene.Press(100);
+        Assert.True(rig.body.gameObject.activeSelf);
+        Assert.False(dialLock.dials[1].Interact());
+        Assert.Equal(2, dialLock.dials[1].currentNumber);
+        Scene.Run(1f);
+        Assert.Equal(-0.35f, dialLock.crystalBox.door.transform.position.y, 4);
+        Assert.True(water.transform.position.y < 0f);
+    }
+
+    [Fact]
+    public void PegJumpsOverAPegButNotOverTheHoleItLeftAndTheResetButtonRestoresTheStart()
+    {
+        var rig = new Rig();
+        Pegagram board = rig.Puzzle<Pegagram>();
+        DrainingWater water = rig.Add<DrainingWater>("Water");
+        board.triggerable = water;
+        PegagramPeg pegPrefab = rig.Add<PegagramPeg>("Peg", Scene.Prefabs());
+        Scene.With<BoxCollider>(pegPrefab);
+        string[] moves = { "2-3", "", "4-1", "1-2" };
+        PegagramSocket[] sockets = Enumerable.Range(0, 4).Select(i =>
+        {
+            PegagramSocket socket = rig.Piece<PegagramSocket>(board, i * 100);
+            Scene.With<AudioSource>(socket);
+            socket.socketId = i + 1;
+            socket.validMoves = new[] { moves[i] };
+            socket.startWithPeg = i != 2;
+            socket.pegPrefab = pegPrefab;
+            return socket;
+        }).ToArray();
+        PegagramResetButton reset = rig.Piece<PegagramResetButton>(board, 0, 100);
+        reset.pegagram = board;
+        reset.button = reset.gameObject;
+        rig.Load();
+        rig.Use();
+        PegagramPeg first = sockets[0].GetPeg(), fourth = sockets[3].GetPeg();
+        first.Interact();
+        sockets[2].Interact();
+        Assert.Same(first, sockets[2].GetPeg());
+        Assert.False(sockets[0].HasPeg() || sockets[1].HasPeg());
+        fourth.Interact();
+        sockets[1].Interact();
+        Assert.Same(fourth, sockets[3].GetPeg());
+        Assert.False(sockets[1].HasPeg());
+        Assert.True(first.gameObject.activeSelf);
+        Assert.Equal(Vector3.zero, fourth.transform.localPosition);
+        first.Interact();
+        sockets[0].Interact();
+        Assert.True(rig.body.gameObject.activeSelf);
+        reset.Interact();
+        Scene.Run(0.5f);
+        Assert.True(water.transform.position.y < 0f);
+        Assert.Equal(new[] { true, true, false, true }, sockets.Select(s => s.HasPeg()));
+        Assert.Equal(3, board.GetComponentsInChildren<PegagramPeg>().Length);
+    }
 }

@@ -87,13 +87,28 @@ class Scene
     }
 
     /// <summary>
-    /// Moves the mouse x, y pixels from the screen's centre, waits a frame and clicks.
+    /// Moves the mouse x, y pixels from the screen's centre and waits a frame.
     /// </summary>
-    public static void Press(float x, float y = 0)
+    public static void Hover(float x, float y = 0)
     {
         Input.mousePosition = new Vector3(Screen.width / 2f + x, Screen.height / 2f + y, 0);
         Run(Step);
+    }
+
+    public static void Press(float x, float y = 0)
+    {
+        Hover(x, y);
         Click();
+    }
+
+    /// <summary>
+    /// An inactive holder: what is under it stays asleep, as prefabs do, until copied.
+    /// </summary>
+    public static Transform Prefabs()
+    {
+        var holder = new GameObject("Prefabs");
+        holder.SetActive(false);
+        return holder.transform;
     }
 
     public static float Turned(Component c) => Quaternion.Angle(c.transform.rotation, Quaternion.identity);
