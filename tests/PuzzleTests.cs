@@ -180,4 +180,198 @@ public class PuzzleTests
         Assert.Equal(new[] { true, true, false, true }, sockets.Select(s => s.HasPeg()));
         Assert.Equal(3, board.GetComponentsInChildren<PegagramPeg>().Length);
     }
+
+    [Fact]
+    public void CandlesLitInTheSequenceOpenTheDoorEvenAfterAWrongFirstCandle()
+    {
+        var rig = new Rig();
+        CandleFlame candles = rig.Puzzle<CandleFlame>();
+        candles.sequence = "ABC";
+        candles.door = rig.Door();
+        candles.candles = "ABCD".Select((id, i) =>
+        {
+            CandleFlameCandle candle = rig.Piece<CandleFlameCandle>(candles, i * 100);
+            candle.candleId = id.ToString();
+            candle.flame = rig.Add<Renderer>("Flame", candle).gameObject;
+            candle.flame.SetActive(false);
+            candle.flameMaterial = new Material();
+            return candle;
+        }).ToArray();
+        rig.Load();
+        rig.Use();
+        Scene.Press(300);
+        Scene.Press(0);
+        Scene.Press(100);
+        Assert.True(candles.candles[3].flame.activeSelf);
+        Assert.False(rig.body.gameObject.activeSelf);
+        Scene.Press(200);
+        Assert.True(rig.body.gameObject.activeSelf);
+        Scene.Run(2.5f);
+        Assert.Equal(160f, Rig.Swung(candles.door), 1);
+    }
+
+    [Fact]
+    public void HiddenBlocksSpinScoreEachGuessByTheRulesAndOpenTheDoorOnAFullMatch()
+    {
+        var rig = new Rig();
+        HiddenBlocks game = rig.Puzzle<HiddenBlocks>();
+        game.door = rig.Door();
+        game.columns = Enumerable.Range(0, 3).Select(c =>
+        {
+            HiddenBlocksColumn column = rig.Add<HiddenBlocksColumn>("Column", game);
+            column.primaryColumn = c == 0;
+            column.scoreText = Scene.With<TextMesh>(column);
+            column.blocks = Enumerable.Range(0, 5).Select(r => rig.Add<HiddenBlocksBlock>("Block", column)).ToArray();
+            column.nextButton = rig.Add<HiddenBlocksNextButton>("Next", column);
+            return column;
+        }).ToArray();
+        HiddenBlocksBlock[] hidden = game.firstColumnBlocks = game.columns[0].blocks;
+        rig.Load();
+        rig.Use();
+        Assert.All(hidden, block => Assert.NotEqual(0f, Scene.Turned(block)));
+        Assert.True(game.columns[1].blocks[4].gameObject.activeSelf);
+        Assert.False(game.columns[2].blocks[4].gameObject.activeSelf);
+        Scene.Run(3f);
+        int[] code = { 0, 1, 2, 3, 0 };
+        for (int i = 0; i < hidden.Length; i++)
+        {
+            hidden[i].position = code[i];
+        }
+        void Guess(HiddenBlocksColumn column, params int[] turns)
+        {
+            for (int i = 0; i < turns.Length; i++)
+            {
+                for (int n = 0; n < turns[i]; n++)
+                {
+                    column.blocks[i].Interact();
+                    Scene.Run(0.2f);
+                }
+            }
+            column.nextButton.Interact();
+        }
+        Guess(game.columns[1], 1, 0, 1, 3, 0);
+        Assert.Equal("22", game.columns[1].scoreText.text);
+        Assert.True(game.columns[2].blocks[4].gameObject.activeSelf);
+        Assert.False(rig.body.gameObject.activeSelf);
+        Guess(game.columns[2], code);
+        Assert.Equal("50", game.columns[2].scoreText.text);
+        Assert.True(rig.body.gameObject.activeSelf);
+        Scene.Run(2.5f);
+        Assert.Equal(160f, Rig.Swung(game.door), 1);
+    }
+
+    [Fact]
+    public void RotateMatchTurnsAPanelSixtyDegreesAClickAndOpensTheDoorWhenAllMatch()
+    {
+        var rig = new Rig();
+        RotateMatch game = rig.Puzzle<RotateMatch>();
+        game.door = rig.Door();
+        game.panels = new[] { 1, 2 }.Select((target, i) =>
+        {
+            RotateMatchPanel panel = rig.Piece<RotateMatchPanel>(game, i * 100);
+            panel.targetPosition = target;
+            return panel;
+        }).ToArray();
+        rig.Load();
+        rig.Use();
+        Scene.Press(0);
+        Scene.Run(0.2f);
+        Assert.InRange(Scene.Turned(game.panels[0]), 20f, 50f);
+        Scene.Run(0.3f);
+        Assert.Equal(60f, Scene.Turned(game.panels[0]), 2);
+        Scene.Press(100);
+        Scene.Run(0.5f);
+        Assert.Equal(0f, Rig.Swung(game.door));
+        Scene.Press(100);
+        Scene.Run(0.5f);
+        Assert.True(rig.body.gameObject.activeSelf);
+        Assert.False(game.panels[0].Interact());
+        Scene.Run(2f);
+        Assert.Equal(160f, Rig.Swung(game.door), 1);
+    }
+
+    [Fact]
+    public void SwitchFlipsItsLinkedSwitchesTheLampsFollowAndAllOnFinishes()
+    {
+        var rig = new Rig();
+        SwitchFlip game = rig.Puzzle<SwitchFlip>();
+        DrainingWater water = rig.Add<DrainingWater>("Water");
+        game.triggerable = water;
+        Material on = new Material(), off = new Material();
+        SwitchFlipSwitch[] switches = Enumerable.Range(0, 3).Select(i =>
+        {
+            SwitchFlipSwitch lever = rig.Piece<SwitchFlipSwitch>(game, i * 100);
+            lever.switchFlip = game;
+            lever.offAngle = -45;
+            lever.onAngle = 45;
+            lever.otherSwitchesToFlip = new SwitchFlipSwitch[0];
+            lever.lamp = rig.Add<SwitchFlipLamp>("Lamp");
+            Scene.With<Renderer>(lever.lamp);
+            lever.lamp.onMaterial = on;
+            lever.lamp.offMaterial = off;
+            return lever;
+        }).ToArray();
+        switches[0].otherSwitchesToFlip = new[] { switches[1] };
+        Material Lamp(int i) => switches[i].lamp.GetComponent<Renderer>().material;
+        rig.Load();
+        rig.Use();
+        Assert.Same(off, Lamp(0));
+        Scene.Press(200);
+        Scene.Run(0.1f);
+        Assert.Same(on, Lamp(2));
+        Assert.Same(off, Lamp(1));
+        Assert.False(rig.body.gameObject.activeSelf);
+        Scene.Press(0);
+        Scene.Run(0.1f);
+        Assert.Same(on, Lamp(0));
+        Assert.Same(on, Lamp(1));
+        Assert.True(rig.body.gameObject.activeSelf);
+        Assert.True(water.transform.position.y < 0f);
+    }
+
+    [Fact]
+    public void ValvesCostAMoveEachResetAfterSevenAndFinishInTheirTargetSockets()
+    {
+        var rig = new Rig();
+        ValveSwitch game = rig.Puzzle<ValveSwitch>();
+        Scene.With<AudioSource>(game);
+        DrainingWater water = rig.Add<DrainingWater>("Water");
+        game.triggerable = water;
+        game.gauge = rig.Add<ValveSwitchGauge>("Gauge");
+        Scene.With<Renderer>(game.gauge);
+        game.gauge.materials = Enumerable.Range(0, 8).Select(i => new Material()).ToArray();
+        game.sockets = Enumerable.Range(0, 8).Select(i =>
+        {
+            ValveSwitchSocket socket = rig.Add<ValveSwitchSocket>("Socket", game);
+            Scene.With<BoxCollider>(socket);
+            socket.socketId = i;
+            return socket;
+        }).ToArray();
+        game.valves = Enumerable.Range(0, 6).Select(i =>
+        {
+            ValveSwitchValve valve = rig.Add<ValveSwitchValve>("Valve", game.sockets[i]);
+            Scene.With<BoxCollider>(valve);
+            valve.targetSocketId = i == 0 ? 7 : i;
+            return valve;
+        }).ToArray();
+        Material Gauge() => game.gauge.GetComponent<Renderer>().material;
+        rig.Load();
+        rig.Use();
+        ValveSwitchValve moved = game.valves[1];
+        for (int move = 1; move <= 7; move++)
+        {
+            moved.Interact();
+            game.sockets[move % 2 == 1 ? 6 : 1].Interact();
+            Assert.Same(game.gauge.materials[move < 7 ? 7 - move : 7], Gauge());
+        }
+        Assert.Same(game.sockets[1], moved.GetSocket());
+        Assert.False(rig.body.gameObject.activeSelf);
+        game.valves[0].Interact();
+        game.sockets[7].Interact();
+        Assert.True(rig.body.gameObject.activeSelf);
+        Assert.Same(game.gauge.materials[0], Gauge());
+        Assert.False(moved.Interact());
+        Scene.Run(0.5f);
+        Assert.True(water.transform.position.y < 0f);
+    }
 }
