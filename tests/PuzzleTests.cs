@@ -95,9 +95,7 @@ public class PuzzleTests
                 panels.First(p => p.targetSocketId == i).Interact();
             }
         }
-        Assert.True(rig.body.gameObject.activeSelf);
-        Scene.Run(2.5f);
-        Assert.Equal(160f, Rig.Swung(grid.door), 1);
+        rig.AssertViewBackAndDoorOpens(grid.door);
     }
 
     [Fact]
@@ -205,9 +203,7 @@ public class PuzzleTests
         Assert.True(candles.candles[3].flame.activeSelf);
         Assert.False(rig.body.gameObject.activeSelf);
         Scene.Press(200);
-        Assert.True(rig.body.gameObject.activeSelf);
-        Scene.Run(2.5f);
-        Assert.Equal(160f, Rig.Swung(candles.door), 1);
+        rig.AssertViewBackAndDoorOpens(candles.door);
     }
 
     [Fact]
@@ -255,9 +251,7 @@ public class PuzzleTests
         Assert.False(rig.body.gameObject.activeSelf);
         Guess(game.columns[2], code);
         Assert.Equal("50", game.columns[2].scoreText.text);
-        Assert.True(rig.body.gameObject.activeSelf);
-        Scene.Run(2.5f);
-        Assert.Equal(160f, Rig.Swung(game.door), 1);
+        rig.AssertViewBackAndDoorOpens(game.door);
     }
 
     [Fact]
@@ -284,10 +278,8 @@ public class PuzzleTests
         Assert.Equal(0f, Rig.Swung(game.door));
         Scene.Press(100);
         Scene.Run(0.5f);
-        Assert.True(rig.body.gameObject.activeSelf);
         Assert.False(game.panels[0].Interact());
-        Scene.Run(2f);
-        Assert.Equal(160f, Rig.Swung(game.door), 1);
+        rig.AssertViewBackAndDoorOpens(game.door);
     }
 
     [Fact]

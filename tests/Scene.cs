@@ -217,6 +217,16 @@ class Rig : Scene
     public static float Swung(PuzzleDoorObject door) => Quaternion.Angle(door.transform.rotation, upright);
 
     /// <summary>
+    /// The solved puzzle has given the view back, and its door swings open over frames.
+    /// </summary>
+    public void AssertViewBackAndDoorOpens(PuzzleDoorObject door)
+    {
+        Assert.True(body.gameObject.activeSelf);
+        Run(2.5f);
+        Assert.Equal(160f, Swung(door), 1);
+    }
+
+    /// <summary>
     /// Uses what the crosshair is on.
     /// </summary>
     public void Use() => Click();

@@ -51,7 +51,7 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
-            foreach (MonoBehaviour behaviour in Components<MonoBehaviour>().Where(b => !b.started))
+            foreach (MonoBehaviour behaviour in Components<MonoBehaviour>().Where(b => !b.started && b.enabled))
             {
                 behaviour.started = true;
                 Send(behaviour, "Start");
