@@ -7,15 +7,11 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public class YieldInstruction
+    public sealed class Coroutine
     {
     }
 
-    public sealed class Coroutine : YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
@@ -28,7 +24,7 @@ namespace UnityEngine
     /// <summary>
     /// A scene load; with no scene files it is done at once.
     /// </summary>
-    public sealed class AsyncOperation : YieldInstruction
+    public sealed class AsyncOperation
     {
         public bool isDone => true;
     }
