@@ -38,9 +38,9 @@ public class CameraMouseInteract : MonoBehaviour
             target = null;
         }
 
-        // Unhighlights when the crosshair leaves an object or moves straight from one object to
-        // another.
-        if (target == null || lastTarget != null && target.GetInstanceID() != lastTarget.GetInstanceID()) {
+        // Unhighlights when the crosshair leaves interactive objects, not when it moves straight
+        // from one object to another.
+        if (target == null) {
             if (lastTarget != null) {
                 crosshair.Unhighlight();
             }

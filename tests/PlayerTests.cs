@@ -48,6 +48,7 @@ public class PlayerTests
         book.topHalf = rig.Add<Renderer>("Top Half", book).gameObject;
         ButtonObject button = rig.Interactive<ButtonObject>(6, 1.5f);
         button.button = rig.Add<Renderer>("Button", button, 0, 0, -0.5f).gameObject;
+        rig.Interactive<SwitchObject>(8, 1.5f);
         PuzzlePieceObject piece = rig.Interactive<PuzzlePieceObject>(9, 1.5f);
         piece.uiItem = rig.Add<Renderer>("Piece Icon").gameObject;
         piece.uiItem.SetActive(false);
@@ -75,7 +76,10 @@ public class PlayerTests
         float low = button.button.transform.position.y;
         Scene.Run(0.5f);
         Assert.True(low < 0f && button.button.transform.position.y > low);
+        // Straight from the switch onto the piece beside it: still marked.
         Scene.Hold(KeyCode.D, 1.2f);
+        Assert.Equal(Color.green, crosshair.color);
+        Assert.True(rig.crosshair.transform.localScale == new Vector3(2.5f, 2.5f, 2.5f));
         rig.Use();
         Assert.False(piece.gameObject.activeSelf);
         Assert.True(piece.uiItem.activeSelf);
