@@ -26,7 +26,6 @@ namespace UnityEngine
     /// </summary>
     public sealed class AsyncOperation
     {
-        public bool isDone => true;
     }
 
     public static class Engine
