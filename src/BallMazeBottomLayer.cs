@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The left/right arrows tilt the maze around Y within a budget of ±128 accumulated units.
+/// The left/right arrows tilt the maze around Y within ±128 degrees.
 /// </summary>
 public class BallMazeBottomLayer : MonoBehaviour  {
     private float rotation;
@@ -22,13 +22,13 @@ public class BallMazeBottomLayer : MonoBehaviour  {
             return;
         }
 
-        // The limit is checked before the step, so the count can end one step (4) past ±128.
+        // The limit is checked before the step, so the tilt can end one frame's step past ±128.
         if (direction == -1 && rotation > minRotation || direction == 1 && rotation < maxRotation) {
             float changeAmount = direction * speed;
-            // The rotation applied is speed² × deltaTime degrees (16/s), while the counter adds 4
-            // per frame, so the limit depends on frame count, not angle.
+            // The rotation applied is speed² × deltaTime degrees (16/s), and the counter adds the
+            // same.
             transform.Rotate(Vector3.up * changeAmount * speed * Time.deltaTime);
-            rotation += changeAmount;
+            rotation += changeAmount * speed * Time.deltaTime;
         }
     }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The up/down arrows tilt the maze around X, using the same frame-counted ±128 limit as the bottom
+/// The up/down arrows tilt the maze around X, using the same ±128 degree limit as the bottom
 /// layer.
 /// </summary>
 public class BallMazeTopLayer : MonoBehaviour  {
@@ -27,7 +27,7 @@ public class BallMazeTopLayer : MonoBehaviour  {
         if (direction == -1 && rotation > minRotation || direction == 1 && rotation < maxRotation) {
             float changeAmount = direction * speed;
             transform.Rotate(Vector3.right * changeAmount * speed * Time.deltaTime);
-            rotation += changeAmount;
+            rotation += changeAmount * speed * Time.deltaTime;
         }
     }
 }

@@ -18,8 +18,8 @@ public class Book : InteractiveObject
             
             topHalf.transform.localRotation = Quaternion.RotateTowards(topHalf.transform.localRotation, targetRotation, openSpeed * Time.deltaTime);
 
-            // Completion is judged only on the Y euler angle of the local rotation.
-            if (topHalf.transform.localRotation.eulerAngles.y == targetRotation.eulerAngles.y)
+            // Completion is judged on all three euler angles of the local rotation.
+            if (topHalf.transform.localRotation.eulerAngles == targetRotation.eulerAngles)
             {
                 Debug.Log("Rotation complete at " + topHalf.transform.localRotation.y);
                 rotating = false;

@@ -27,8 +27,8 @@ public class ButtonObject : InteractiveObject
             button.transform.position = Vector3.MoveTowards(button.transform.position, targetPosition, moveSpeed * Time.deltaTime);
             float distance = Vector3.Distance(button.transform.position, targetPosition);
 
-            // Release is detected with a 0.01 tolerance, which equals the press depth.
-            if (distance <= 0.01)
+            // Arrival is detected with a 0.0001 tolerance, well under the press depth.
+            if (distance <= 0.0001)
             {
                 moving = false;
 

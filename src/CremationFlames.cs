@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Flames are started by activating the object and stopped through the particle system.
+/// Flames are started by activating and playing the particle system, and stopped through it.
 /// </summary>
 public class CremationFlames : MonoBehaviour
 {
@@ -10,6 +10,7 @@ public class CremationFlames : MonoBehaviour
     public void StartFlames()
     {
         particles.gameObject.SetActive(true);
+        particles.Play();
     }
 
     public void StopFlames()

@@ -24,6 +24,7 @@ public class OldSparky : TriggerableObject {
 
     public override void Trigger() {
         sparking = true;
+        sparkDelta = 0f;
         sparkParticles.Play();
         // The AudioSource is optional.
         if(audioSource != null) {

@@ -29,9 +29,8 @@ public class OpeningCasket : TriggerableObject
         {
             transform.rotation = Quaternion.RotateTowards(transform.rotation, targetRotation, openSpeed * Time.deltaTime);
 
-            // Only Y euler angles are compared, so the stop depends on how this rotation maps to
-            // Y.
-            if (transform.rotation.eulerAngles.y == targetRotation.eulerAngles.y)
+            // All three euler angles are compared, so the lid stops only at its target.
+            if (transform.rotation.eulerAngles == targetRotation.eulerAngles)
             {
                 Debug.Log("Rotation complete at " + transform.rotation.y);
                 rotating = false;

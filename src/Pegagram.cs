@@ -29,7 +29,7 @@ public class Pegagram : TriggerMiniGame
         int activePegs = 0;
         for (int i = 0; i < pegs.Length; i++)
         {
-            // Removed pegs are only deactivated, so they are still found here and must be skipped.
+            // Removed pegs are deactivated before they are destroyed, so they must be skipped.
             if (pegs[i].isActiveAndEnabled)
             {
                 activePegs++;

@@ -57,10 +57,10 @@ public class PegagramSocket : InteractiveObject
             }
 
             // This socket is the landing spot; the move is valid only if the peg's current socket
-            // lists a jump to it over a socket that holds a peg.
+            // lists a jump to it over a socket that holds a peg, and this socket is empty.
             PegagramSocket stepSocket = GetStepSocketOnMove(pegToMove);
 
-            if (stepSocket != null)
+            if (stepSocket != null && !HasPeg())
             {
                 audioSource.Play();
                 pegToMove.GetSocket().peg = null;
@@ -149,6 +149,7 @@ public class PegagramSocket : InteractiveObject
     public void RemovePeg()
     {
         peg.gameObject.SetActive(false);
+        Destroy(peg.gameObject);
         peg = null;
         pegagram.CheckComplete();
     }

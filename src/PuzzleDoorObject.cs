@@ -27,7 +27,7 @@ public class PuzzleDoorObject : MonoBehaviour {
             // seconds.
             transform.rotation = Quaternion.RotateTowards(transform.rotation, targetRotation, openSpeed * Time.deltaTime);
 
-            if(transform.rotation.eulerAngles.y == targetRotation.eulerAngles.y) {
+            if(transform.rotation.eulerAngles == targetRotation.eulerAngles) {
                 UnityEngine.Debug.Log("Rotation complete at " + transform.rotation.y);
                 rotating = false;
             }

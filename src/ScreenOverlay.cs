@@ -44,5 +44,6 @@ public class ScreenOverlay : MonoBehaviour
             overlayMaterial.color = newColor;
             yield return null;
         }
+        overlayMaterial.color = new Color(0, 0, 0, aValue);
     }
 }

@@ -44,8 +44,8 @@ public class SwitchFlipSwitch : InteractiveObject
         if (rotating)
         {
             transform.localRotation = Quaternion.RotateTowards(transform.localRotation, targetRotation, rotateSpeed * Time.deltaTime);
-            // Only the lever's y angle is compared, while SwitchOn and SwitchOff rotate about x.
-            if (transform.localRotation.eulerAngles.y == targetRotation.eulerAngles.y)
+            // All three euler angles are compared, so the lamp follows once the lever has turned.
+            if (transform.localRotation.eulerAngles == targetRotation.eulerAngles)
             {
                 if (switchedOn)
                 {

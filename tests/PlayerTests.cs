@@ -64,6 +64,7 @@ public class PlayerTests
         Assert.InRange(Scene.Turned(book.topHalf.transform), 60f, 90f);
         Scene.Run(2f);
         float opened = Scene.Turned(book.topHalf.transform);
+        Assert.Equal(180f, opened, 1);
         rig.Use();
         Scene.Run(3f);
         Assert.Equal(opened, Scene.Turned(book.topHalf.transform));
@@ -72,10 +73,10 @@ public class PlayerTests
         Assert.True(rig.crosshair.transform.localScale == Vector3.one);
         Scene.Hold(KeyCode.D, 0.6f);
         rig.Use();
-        Scene.Run(Scene.Step);
-        float low = button.button.transform.position.y;
+        Scene.Run(0.1f);
+        Assert.InRange(button.button.transform.position.y, -0.0101f, -0.005f);
         Scene.Run(0.5f);
-        Assert.True(low < 0f && button.button.transform.position.y > low);
+        Assert.Equal(0f, button.button.transform.position.y, 4);
         // Straight from the switch onto the piece beside it: still marked.
         Scene.Hold(KeyCode.D, 1.2f);
         Assert.Equal(Color.green, crosshair.color);

@@ -27,13 +27,13 @@ public class PuzzleTests
         Assert.False(rig.body.gameObject.activeSelf);
         Scene.Press(300);
         Scene.Press(0);
-        Assert.Equal(0f, Rig.Swung(keypad.door));
+        Assert.Equal(0f, Scene.Turned(keypad.door));
         Scene.Press(100);
         Assert.True(rig.body.gameObject.activeSelf);
         Scene.Run(1f);
-        Assert.InRange(Rig.Swung(keypad.door), 70f, 90f);
+        Assert.InRange(Scene.Turned(keypad.door), 70f, 90f);
         Scene.Run(2f);
-        Assert.Equal(160f, Rig.Swung(keypad.door), 1);
+        Assert.Equal(160f, Scene.Turned(keypad.door), 1);
     }
 
     [Fact]
@@ -159,6 +159,10 @@ public class PuzzleTests
         rig.Load();
         rig.Use();
         PegagramPeg first = sockets[0].GetPeg(), fourth = sockets[3].GetPeg();
+        fourth.Interact();
+        sockets[1].Interact();
+        Assert.Same(fourth, sockets[3].GetPeg());
+        Assert.True(sockets[0].HasPeg());
         first.Interact();
         sockets[2].Interact();
         Assert.Same(first, sockets[2].GetPeg());
@@ -275,7 +279,7 @@ public class PuzzleTests
         Assert.Equal(60f, Scene.Turned(game.panels[0]), 2);
         Scene.Press(100);
         Scene.Run(0.5f);
-        Assert.Equal(0f, Rig.Swung(game.door));
+        Assert.Equal(0f, Scene.Turned(game.door));
         Scene.Press(100);
         Scene.Run(0.5f);
         Assert.False(game.panels[0].Interact());
@@ -307,14 +311,18 @@ public class PuzzleTests
         Material Lamp(int i) => switches[i].lamp.GetComponent<Renderer>().material;
         rig.Load();
         rig.Use();
+        Scene.Run(0.2f);
         Assert.Same(off, Lamp(0));
         Scene.Press(200);
         Scene.Run(0.1f);
+        Assert.Same(off, Lamp(2));
+        Scene.Run(0.3f);
         Assert.Same(on, Lamp(2));
+        Assert.Equal(45f, switches[2].transform.localRotation.eulerAngles.x, 1);
         Assert.Same(off, Lamp(1));
         Assert.False(rig.body.gameObject.activeSelf);
         Scene.Press(0);
-        Scene.Run(0.1f);
+        Scene.Run(0.4f);
         Assert.Same(on, Lamp(0));
         Assert.Same(on, Lamp(1));
         Assert.True(rig.body.gameObject.activeSelf);

@@ -202,19 +202,7 @@ class Rig : Scene
         return piece;
     }
 
-    /// <summary>
-    /// A puzzle door; its model stands with its local z axis up, so it swings about the vertical.
-    /// </summary>
-    public PuzzleDoorObject Door()
-    {
-        PuzzleDoorObject door = Add<PuzzleDoorObject>("Door", null, 0, 0, 5);
-        door.transform.localRotation = upright;
-        return door;
-    }
-
-    static readonly Quaternion upright = Quaternion.Euler(-90, 0, 0);
-
-    public static float Swung(PuzzleDoorObject door) => Quaternion.Angle(door.transform.rotation, upright);
+    public PuzzleDoorObject Door() => Add<PuzzleDoorObject>("Door", null, 0, 0, 5);
 
     /// <summary>
     /// The solved puzzle has given the view back, and its door swings open over frames.
@@ -223,7 +211,7 @@ class Rig : Scene
     {
         Assert.True(body.gameObject.activeSelf);
         Run(2.5f);
-        Assert.Equal(160f, Swung(door), 1);
+        Assert.Equal(160f, Turned(door), 1);
     }
 
     /// <summary>

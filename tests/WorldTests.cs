@@ -186,7 +186,10 @@ public class WorldTests
         Scene.Run(0.3f);
         Assert.False(flames.particles.isPlaying || chair.sparkParticles.isPlaying);
         Assert.True(flamers.showOnCompletion[0].activeSelf);
-        Scene.Run(1.9f);
+        chair.Trigger();
+        Scene.Run(0.5f);
+        Assert.True(chair.sparkParticles.isPlaying);
+        Scene.Run(1.4f);
         Assert.InRange(door.transform.position.y, -0.75f, -0.6f);
         Assert.False(door.hideOnClose[0].activeSelf);
         Assert.True(door.showOnClose[0].activeSelf);
@@ -194,6 +197,7 @@ public class WorldTests
         Assert.InRange(door.transform.position.y, -0.011f, 0f);
         Assert.False(door.flameParticles[0].activeSelf);
         Assert.Equal(-0.5f, water.transform.position.y, 4);
+        Assert.Equal(110f, Scene.Turned(casket), 1);
     }
 
     [Fact]
@@ -258,9 +262,9 @@ public class WorldTests
         Assert.NotEqual(emission, glow.GetColor("_EmissionColor"));
         Scene.Hold(KeyCode.UpArrow, 0.5f);
         Assert.Equal(8f, Scene.Turned(top), 2);
-        Scene.Hold(KeyCode.UpArrow, 0.5f);
-        Assert.Equal(10.24f, Scene.Turned(top), 2);
-        Scene.Hold(KeyCode.LeftArrow, 1f);
-        Assert.Equal(10.24f, Scene.Turned(bottom), 2);
+        Scene.Hold(KeyCode.UpArrow, 9f);
+        Assert.InRange(Scene.Turned(top), 128f, 128.4f);
+        Scene.Hold(KeyCode.LeftArrow, 9f);
+        Assert.InRange(Scene.Turned(bottom), 128f, 128.4f);
     }
 }
