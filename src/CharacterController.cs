@@ -60,7 +60,7 @@ public class CharacterController : MonoBehaviour
         Debug.Log("Player entered trigger.");
         Trigger trigger = collider.gameObject.GetComponent<Trigger>();
         if (trigger != null) {
-            collider.gameObject.GetComponent<Trigger>().Activate(gameObject);
+            trigger.Activate(gameObject);
         }
     }
 
