@@ -8,7 +8,7 @@ public class MusicTrigger : Trigger
     public int musicIndex;
     public MusicManager musicManager;
 
-    public override void Activate(GameObject gameObject)
+    public override void Activate(GameObject enteringObject)
     {
         musicManager.PlayByIndex(musicIndex);
     }

@@ -4,7 +4,7 @@ public class ObjectDisableTrigger : Trigger
 {
     public GameObject objectToDisable;
 
-    public override void Activate(GameObject gameObject)
+    public override void Activate(GameObject enteringObject)
     {
         objectToDisable.SetActive(false);
     }

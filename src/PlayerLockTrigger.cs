@@ -7,10 +7,10 @@ public class PlayerLockTrigger : Trigger
 {
     public GameObject lockPlayerToObject;
 
-    public override void Activate(GameObject gameObject)
+    public override void Activate(GameObject enteringObject)
     {
         // Parenting makes the object follow whatever the target does afterwards.
-        gameObject.transform.parent = lockPlayerToObject.transform;
-        gameObject.GetComponent<CharacterController>().LockMovement();
+        enteringObject.transform.parent = lockPlayerToObject.transform;
+        enteringObject.GetComponent<CharacterController>().LockMovement();
     }
 }

@@ -10,5 +10,5 @@ public abstract class Trigger : MonoBehaviour
         
     }
 
-    public abstract void Activate(GameObject gameObject);
+    public abstract void Activate(GameObject enteringObject);
 }
