@@ -102,7 +102,7 @@ public class HiddenBlocks : DoorMiniGame
                 // is cleared only after its j loop has run on.
                 if (firstColumn[i] == secondColumn[j]) {
                     Debug.Log("Row " + j + " at pos " + secondColumn[j] + " is worth 1 point.");
-                    score++;
+                    score += SCORE_FOR_CORRECT_SYMBOL;
                     firstColumn[i] = -1;
                     secondColumn[j] = -2;
                 }

@@ -98,6 +98,6 @@ public class PanelSwitchPanel : InteractiveObject
 
     private void ResetPosition()
     {
-        transform.localPosition = new Vector3(0f, 0f, 0f);
+        transform.localPosition = Vector3.zero;
     }
 }

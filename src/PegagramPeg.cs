@@ -45,7 +45,7 @@ public class PegagramPeg : InteractiveObject
 
     public void ResetPosition()
     {
-        transform.localPosition = new Vector3(0f, 0f, 0f);
+        transform.localPosition = Vector3.zero;
         interactive = true;
     }
 

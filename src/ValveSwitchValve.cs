@@ -85,6 +85,6 @@ public class ValveSwitchValve : InteractiveObject
 
     private void ResetPosition()
     {
-        transform.localPosition = new Vector3(0f, 0f, 0f);
+        transform.localPosition = Vector3.zero;
     }
 }
