@@ -11,7 +11,7 @@ public class PuzzleDoorObject : MonoBehaviour {
     }
 
     public void Open() {
-        UnityEngine.Debug.Log("Starting rotation at " + transform.rotation.y);
+        Debug.Log("Starting rotation at " + transform.rotation.y);
         // Vector3.back * -1 is Vector3.forward, so the door turns 160 degrees about its local z
         // axis from its current pose.
         targetRotation = transform.rotation * Quaternion.AngleAxis(160f, Vector3.back * -1);        
@@ -28,7 +28,7 @@ public class PuzzleDoorObject : MonoBehaviour {
             transform.rotation = Quaternion.RotateTowards(transform.rotation, targetRotation, openSpeed * Time.deltaTime);
 
             if(transform.rotation.eulerAngles == targetRotation.eulerAngles) {
-                UnityEngine.Debug.Log("Rotation complete at " + transform.rotation.y);
+                Debug.Log("Rotation complete at " + transform.rotation.y);
                 rotating = false;
             }
         }
