@@ -46,16 +46,14 @@ public class Pegagram : TriggerMiniGame
     {
         ResetSelectedPeg();
         Debug.Log("Sockets to reset: " + sockets.Count);
-        PegagramPeg removePeg = null;
         // Expects ids numbered 1 to Count with no gaps; any other numbering throws a missing key.
         for (int i = 1; i <= sockets.Count; i++)
         {
             if (sockets[i].HasPeg())
             {
                 Debug.Log("Destroying a peg!");
-                removePeg = sockets[i].GetPeg();
                 // Destroy runs at the end of the frame, so the old peg still counts until then.
-                Destroy(removePeg.gameObject);       
+                Destroy(sockets[i].GetPeg().gameObject);
             }
             
             if (sockets[i].startWithPeg)
