@@ -38,11 +38,11 @@ public class HiddenBlocks : DoorMiniGame
             }
         }
         
-        HiddenBlocksColumn prevColumn = null, currentColumn = null;
+        HiddenBlocksColumn prevColumn = null, column = null;
         for (int i = 0; i < columns.Length; ++i) {
             if (prevColumn != null) {
-                currentColumn = columns[i];
-                currentColumn.transform.position = new Vector3(prevColumn.transform.position.x + columnSpacing, currentColumn.transform.position.y, currentColumn.transform.position.z);
+                column = columns[i];
+                column.transform.position = new Vector3(prevColumn.transform.position.x + columnSpacing, column.transform.position.y, column.transform.position.z);
             }
             prevColumn = columns[i];
         }
