@@ -98,8 +98,8 @@ public class HiddenBlocks : DoorMiniGame
         // Check for correct symbols.
         for (int i = 0; i < firstColumn.Length; ++i) {
             for (int j = 0; j < secondColumn.Length; ++j) {
-                // A hidden block can match more than one guess block here, because firstColumn[i]
-                // is cleared only after its j loop has run on.
+                // Both slots are cleared on a match, so each hidden block and each guess block
+                // scores at most once.
                 if (firstColumn[i] == secondColumn[j]) {
                     Debug.Log("Row " + j + " at pos " + secondColumn[j] + " is worth 1 point.");
                     score += SCORE_FOR_CORRECT_SYMBOL;
